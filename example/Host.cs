@@ -138,6 +138,13 @@ public static class Host
         return collider;
     }
 
+    /// <summary>One ball a star flag, dropped into the bucket.</summary>
+    public static void Fill(Bucket bucket, Color color, params bool[] stars)
+    {
+        foreach (bool star in stars)
+            Drop(bucket, color, star);
+    }
+
     /// <summary>A physics contact, as the engine sends it: to both objects, each told of the other.</summary>
     public static void Contact(string message, Collider2D a, Collider2D b)
     {

@@ -6,17 +6,16 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 Host.Start(3);
-PrintMenu(Host.BuildMainMenu());
+Host.MainMenu menu = Host.BuildMainMenu();
+PrintMenu(menu);
 
 Console.WriteLine("Click level 1");
-Host.Click(GameObject.FindObjectOfType<GenerateLevelList>().transform.GetChild(0).GetComponent<Button>());
+Host.Click(menu.list.transform.GetChild(0).GetComponent<Button>());
 Console.WriteLine($"Scene: {SceneManager.GetActiveScene().name}");
 Host.Level level = Host.BuildLevel();
 
-foreach (bool star in new[] { true, true, true })
-    Host.Drop(level.red, Color.red, star);
-foreach (bool star in new[] { true, false, false })
-    Host.Drop(level.blue, Host.Blue, star);
+Host.Fill(level.red, Color.red, true, true, true);
+Host.Fill(level.blue, Host.Blue, true, false, false);
 int frames = 0;
 while (!level.finishMenu.GetComponent<Canvas>().enabled && frames < 100)
 {

@@ -26,12 +26,6 @@ public abstract class Fresh
         return Host.BuildLevel();
     }
 
-    protected static void Fill(Bucket bucket, Color color, params bool[] stars)
-    {
-        foreach (bool star in stars)
-            Host.Drop(bucket, color, star);
-    }
-
     protected static DestroyBall Wall(Color color, params Vector2[] outline)
     {
         var wall = Host.Add<DestroyBall>("Wall");

@@ -17,8 +17,8 @@ public class LevelTests : Fresh
         Assert.Equal("3", Counter(level.red));
         Assert.Equal(2, level.red.GetComponent<AudioSource>().played.Count(c => c.name == "ball"));
 
-        Fill(level.red, Color.red, true, true, true, true);
-        Fill(level.blue, Host.Blue, false, false, false);
+        Host.Fill(level.red, Color.red, true, true, true, true);
+        Host.Fill(level.blue, Host.Blue, false, false, false);
         Engine.Frame();
         Assert.Equal("0", Counter(level.red));
         Assert.True(level.red.GetComponent<ParticleSystem>().isPlaying);
@@ -37,8 +37,8 @@ public class LevelTests : Fresh
     public void FinishingAMiddleLevelSavesItsStarsAndOffersTheNext()
     {
         var level = Play("Level0_2");
-        Fill(level.red, Color.red, true, true, true);
-        Fill(level.blue, Host.Blue, true, true, true);
+        Host.Fill(level.red, Color.red, true, true, true);
+        Host.Fill(level.blue, Host.Blue, true, true, true);
         Engine.Frame();
         Assert.True(Shown(level.finishMenu));
         Assert.Equal(3, level.finishMenu.starsAnim.parameters["Stars"]);
@@ -57,8 +57,8 @@ public class LevelTests : Fresh
         foreach (var (star, won, saved) in new[] { (false, 1, 1), (true, 2, 2), (false, 1, 2) })
         {
             // A full star bucket makes 8 of 16 points: half, 2 stars.
-            Fill(level.red, Color.red, star, star, star);
-            Fill(level.blue, Host.Blue, false, false, false);
+            Host.Fill(level.red, Color.red, star, star, star);
+            Host.Fill(level.blue, Host.Blue, false, false, false);
             Engine.Frame();
             Assert.True(Shown(level.finishMenu));
             Assert.Equal(won, level.finishMenu.starsAnim.parameters["Stars"]);
@@ -105,8 +105,8 @@ public class LevelTests : Fresh
         Assert.Equal(1, Time.timeScale);
 
         level = Play("Level0_1");
-        Fill(level.red, Color.red, false, false, false);
-        Fill(level.blue, Host.Blue, false, false, false);
+        Host.Fill(level.red, Color.red, false, false, false);
+        Host.Fill(level.blue, Host.Blue, false, false, false);
         Engine.Frame();
         level.finishMenu.GoToMainMenu();
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
