@@ -17,8 +17,8 @@ public class CameraDrawLines : MonoBehaviour
         {
             for (int j = 1; j < colliders[i].pointCount; j++)
             { 
-                GL.Begin(GL.LINES);
                 lineMat.SetPass(0);
+                GL.Begin(GL.LINES);
                 for (int k = 0; k < 2; k++)
                 {
                     GL.Color(new Color(lineMat.color.r, lineMat.color.g, lineMat.color.b, lineMat.color.a));

@@ -19,6 +19,11 @@ public class DisplacementCamera : MonoBehaviour
     }
 
 
+    void OnDestroy()
+    {
+        RenderTexture.ReleaseTemporary(rt);
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -80,6 +80,7 @@ namespace UnityEngine
         public int width, height;
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) =>
             new RenderTexture { width = width, height = height };
+        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
     public class Shader : Object
@@ -97,7 +98,11 @@ namespace UnityEngine
         public Material(Shader shader) { }
         public void SetColor(string name, Color value) => colors[name] = value;
         public Color GetColor(string name) => colors[name];
-        public void SetPass(int pass) { }
+        public void SetPass(int pass)
+        {
+            if (GL.open)
+                throw new InvalidOperationException("SetPass inside GL.Begin");
+        }
     }
 
     public class Mesh : Object
@@ -130,9 +135,10 @@ namespace UnityEngine
         /// <summary>Each vertex drawn, with its colour.</summary>
         public static readonly List<(Vector3 vertex, Color color)> drawn = new List<(Vector3, Color)>();
         static Color current;
+        internal static bool open;
 
-        public static void Begin(int mode) { }
-        public static void End() { }
+        public static void Begin(int mode) => open = true;
+        public static void End() => open = false;
         public static void Color(Color c) => current = c;
         public static void Vertex3(float x, float y, float z) => drawn.Add((new Vector3(x, y, z), current));
     }
