@@ -26,8 +26,7 @@ public class ConfigMenuController : MonoBehaviour {
 			openAllButton.gameObject.SetActive (false);
 		}
         // Defaults to 1, so sound is on at first launch.
-        var v = PlayerPrefs.GetInt("Music", 1) != 0 ? true : false;
-        musicToggle.isOn = v;
+        musicToggle.isOn = PlayerPrefs.GetInt("Music", 1) != 0;
 	}
 
     public void HideNoADButton()
