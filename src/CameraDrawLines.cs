@@ -21,7 +21,7 @@ public class CameraDrawLines : MonoBehaviour
                 GL.Begin(GL.LINES);
                 for (int k = 0; k < 2; k++)
                 {
-                    GL.Color(new Color(lineMat.color.r, lineMat.color.g, lineMat.color.b, lineMat.color.a));
+                    GL.Color(lineMat.color);
                     GL.Vertex3(colliders[i].points[j - 1].x, colliders[i].points[j - 1].y, zPos);
                     GL.Vertex3(colliders[i].points[j].x, colliders[i].points[j].y, zPos);
                 }
